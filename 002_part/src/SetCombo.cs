@@ -121,9 +121,13 @@ public class SetCombo : MonoBehaviour
                 {
                     GameObject TimeLeft = GameObject.Find("Timer");
                     Timer t = TimeLeft.GetComponent<Timer>();
-                    // pointCombo stays 0 in Arcade, so the animation index here is -1.
                     t.addTimeLeft();
 
+                    // As in the other modes, pointCombo grows to 3 at most before the animation.
+                    if (pointCombo < 3)
+                    {
+                        pointCombo++;
+                    }
                     SetComboAnimation();
 
                 }
