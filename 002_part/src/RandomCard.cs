@@ -98,11 +98,11 @@ public class RandomCard : MonoBehaviour
 
                     for (int j = 0; j < i; j++)
                     {
-                        // Each while only rerolls against temp[j]; a new value is not rechecked
-                        // against earlier slots.
-                        while (temp[j] == temptes)
+                        // A clash with any earlier slot draws again and rechecks from the first slot.
+                        if (temp[j] == temptes)
                         {
                             temptes = UnityEngine.Random.Range(0, cardDecks.Length);
+                            j = -1;
                         }
                     }
                     temp[i] = (int)temptes;
