@@ -39,8 +39,8 @@ public class BackgroundTimeChanger : MonoBehaviour {
         bkgAwanDepan2 = GameObject.Find("Awan Depan 2");
         bkgGerbang = GameObject.Find("Gerbang");
 
-        // The hour is fixed at 6, so the morning/evening branch is the one taken.
-        int hours = 6;
+        // The local hour of the day, as SetBackgroundEnd reads it.
+        int hours = System.DateTime.Now.Hour;
         // Night is 0–5 and 18–23, morning/evening is 6–8 and 15–17, and 9–14 falls through to day.
         if ((hours >= 0 && hours <= 5) || (hours >= 18 && hours <= 23)) {
             Debug.Log("Langit Malam");
