@@ -6,10 +6,9 @@ public class ButtonMainMenuHandler : MonoBehaviour {
 	public void StoryButtonOnClicked(){
 		SceneManager.LoadScene ("LevelSelector");
 	}
-	/// <summary>
-	/// Has no body yet, so clicking it does nothing.
-	/// </summary>
 	public void ArcadeButtonOnClicked(){
+		PlayerPrefs.SetString (StaticVar.CurrentPlayMode, "Arcade");
+		SceneManager.LoadScene ("training1");
 	}
 	// Use this for initialization
 	void Start () {
