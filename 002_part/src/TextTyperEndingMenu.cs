@@ -104,6 +104,7 @@ public class TextTyperEndingMenu : MonoBehaviour {
     void Start () {
         textComp = textCompGameObject.GetComponent<Text>();
         mulut = GameObject.Find("Image Mulut Guru").GetComponent<Animator>();
+        InitializeTextTyper(StaticVar.EndingStory);
     }
     
     void Update () {
