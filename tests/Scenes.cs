@@ -154,11 +154,19 @@ public abstract class GameTest
         }
 
         /// <summary>Clicks a card, then lets the answer's animation and the next deal run.</summary>
-        public void Answer(GameObject card)
+        public void Answer(GameObject card, float seconds = 1.5f)
         {
             EngineHost.Click(card);
-            EngineHost.RunSeconds(1.5f);
+            EngineHost.RunSeconds(seconds, 0.05f);
         }
+    }
+
+    /// <summary>Scene training1: an arcade round, from the main menu.</summary>
+    protected static ArcadeRound Arcade()
+    {
+        PlayerPrefs.SetString(StaticVar.CurrentPlayMode, "Arcade");
+        FromMainMenu("training1");
+        return new ArcadeRound();
     }
 
     /// <summary>Scene training1: an arcade round.</summary>
@@ -171,6 +179,11 @@ public abstract class GameTest
 
         public ArcadeRound() : base(false)
         {
+            pauseMenu = Add<PauseMenu>("PauseMenu", canvas);
+            pauseMenu.cardRack = cardPack;
+            pauseMenu.questionRack = questionPack;
+            pauseMenu.MyButton = pauseButton.GetComponent<Button>();
+            pauseMenu.pauseMenuFont = new Font();
             GateAndCountDown gate = Add<GateAndCountDown>("Gate", canvas);
             gate.setTrueCardPack = cardPack;
             gate.setTrueQuestion = questionPack;
@@ -186,18 +199,23 @@ public abstract class GameTest
             background.bkgMalam = Sprites("malam", 8);
             background.bkgPagiSore = Sprites("pagisore", 8);
             background.bkgSiang = Sprites("siang", 8);
-
-            pauseMenu = Add<PauseMenu>("PauseMenu", canvas);
-            pauseMenu.cardRack = cardPack;
-            pauseMenu.questionRack = questionPack;
-            pauseMenu.MyButton = pauseButton.GetComponent<Button>();
-            pauseMenu.pauseMenuFont = new Font();
         }
+    }
+
+    /// <summary>Scene StoryMode: a story round of this level, from the main menu.</summary>
+    protected static StoryRound Story(int level)
+    {
+        PlayerPrefs.SetString(StaticVar.CurrentPlayMode, "Story");
+        PlayerPrefs.SetInt(StaticVar.CurrentLevel, level);
+        for (int i = 1; i <= level; i++) PlayerPrefs.SetInt("Level" + i, 1);
+        FromMainMenu("StoryMode");
+        return new StoryRound();
     }
 
     /// <summary>Scene StoryMode: a story round of the saved CurrentLevel.</summary>
     protected class StoryRound : Round
     {
+        public GateAndCownDownStory gate;
         public Animator door;
         public HeartBarStory hearts;
         public Image bar;
@@ -208,7 +226,7 @@ public abstract class GameTest
         public StoryRound() : base(true)
         {
             door = Add<Animator>("DoorLeftOpenAndCountDown", canvas);
-            GateAndCownDownStory gate = Add<GateAndCownDownStory>("Gate", canvas);
+            gate = Add<GateAndCownDownStory>("Gate", canvas);
             gate.setTrueCardPack = cardPack;
             gate.setTrueQuestion = questionPack;
             gate.placeholderButton = pauseButton;
@@ -259,6 +277,14 @@ public abstract class GameTest
             tutorial.bkgImageTutorial = Sprites("tutorial", 8);
             Go("ButtonNext", tutorialObject).AddComponent<Button>();
             Go("ButtonPrev", tutorialObject).AddComponent<Button>();
+        }
+
+        /// <summary>The gate's animation event after the first frame, then the first deal.</summary>
+        public void Begin()
+        {
+            EngineHost.RunFrame();
+            gate.setCountDown();
+            EngineHost.RunSeconds(0.2f, 0.05f);
         }
     }
 }
