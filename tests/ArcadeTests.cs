@@ -57,7 +57,9 @@ public class ArcadeTests : GameTest
     {
         ArcadeRound round = Arcade();
         EngineHost.RunSeconds(5.3f, 0.05f);
-        for (int i = 0; i < 10; i++) round.Answer(CorrectCard());
+        for (int i = 0; i < 6; i++) round.Answer(CorrectCard());
+        Assert.Equal("Combo2", GameObject.Find("Combo").GetComponent<Animator>().triggers.Last());
+        for (int i = 0; i < 4; i++) round.Answer(CorrectCard());
         Assert.Equal("Combo\n10x", TextOf("Combo"));
         Assert.Equal("Combo3", GameObject.Find("Combo").GetComponent<Animator>().triggers.Last());
         Assert.NotNull(GameObject.Find("Combo1(Clone)"));
@@ -67,6 +69,28 @@ public class ArcadeTests : GameTest
         for (int i = 0; i < 10; i++) round.Answer(CorrectCard());
         Assert.NotNull(GameObject.Find("Combo2(Clone)"));
         Assert.InRange(TimerSeconds, 9, 11);
+    }
+
+    [Fact]
+    public void ComboResetsOnAWrongAnswerOrFiveSecondsWithoutOne()
+    {
+        ArcadeRound round = Arcade();
+        EngineHost.RunSeconds(5.3f, 0.05f);
+        round.Answer(CorrectCard());
+        round.Answer(CorrectCard());
+        Assert.Equal("Combo\n2x", TextOf("Combo"));
+        Assert.Equal("Combo1", GameObject.Find("Combo").GetComponent<Animator>().triggers.Last());
+        round.Answer(WrongCard());
+        Assert.Equal("Combo\n0x", TextOf("Combo"));
+        round.Answer(CorrectCard());
+        Assert.Equal("Combo\n1x", TextOf("Combo"));
+        EngineHost.RunSeconds(3.4f, 0.05f);
+        Assert.Equal("Combo\n1x", TextOf("Combo"));
+        EngineHost.RunSeconds(0.2f, 0.05f);
+        Assert.Equal("Combo\n0x", TextOf("Combo"));
+        round.Answer(CorrectCard());
+        Assert.Equal("Combo\n1x", TextOf("Combo"));
+        Assert.Equal(45, scoreOf.getScore());
     }
 
     [Fact]
@@ -82,7 +106,7 @@ public class ArcadeTests : GameTest
         Assert.Equal("EndMenu", Scene);
         Assert.Equal("10", PlayerPrefs.GetString(StaticVar.ScoreEnd));
         Assert.Equal("10", PlayerPrefs.GetString(StaticVar.HighScoreKey));
-        Assert.False(new SavePlayerPrefs(StaticVar.MD5Key, new[] { StaticVar.ScoreEnd, StaticVar.HighScoreKey }).HasBeenEdited());
+        Assert.False(Checksum.HasBeenEdited());
     }
 
     [Fact]
@@ -134,6 +158,7 @@ public class ArcadeTests : GameTest
         EngineHost.ClickScreen(960, 540);
         EngineHost.RunFrame();
         Assert.Equal("training1", Scene);
+        Assert.Null(GameObject.Find("PauseMenu"));
         Assert.Equal(1f, Time.timeScale);
 
         round = new ArcadeRound();

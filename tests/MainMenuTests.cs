@@ -9,10 +9,9 @@ public class MainMenuTests : GameTest
     {
         PlayerPrefs.SetString(StaticVar.ScoreEnd, "40");
         PlayerPrefs.SetString(StaticVar.HighScoreKey, "90");
-        new SavePlayerPrefs(StaticVar.MD5Key, new[] { StaticVar.ScoreEnd, StaticVar.HighScoreKey }).Save();
+        Checksum.Save();
 
         PlayGame menu = FromMainMenu("mainMenu");
-        EngineHost.RunFrame();
 
         GameObject music = GameObject.Find("SoundManager");
         Assert.True(music.GetComponent<AudioSource>().loop && music.GetComponent<AudioSource>().isPlaying);
@@ -24,13 +23,14 @@ public class MainMenuTests : GameTest
         Assert.Equal("90", PlayerPrefs.GetString(StaticVar.HighScoreKey));
 
         Open("mainMenu");
-        MainMenuScene.Build();
+        PlayGame again = MainMenuScene.Build();
+        again.bgmPrefab.tag = again.sfxPrefab.tag = again.gphPrefab.tag = "Second";
         EngineHost.RunFrame();
+        EngineHost.RunFrame();
+        Assert.Empty(Tagged("Second"));
         Assert.Same(music, GameObject.Find("SoundManager"));
         Assert.Same(effects, GameObject.Find("AudioTrueFalse"));
         Assert.Same(services, GameObject.Find("GooglePlayHandler"));
-        Assert.Null(GameObject.Find("Music(Clone)"));
-        Assert.Null(GameObject.Find("GameServices(Clone)"));
     }
 
     [Fact]
@@ -91,5 +91,43 @@ public class MainMenuTests : GameTest
         menu.ButtonQuitOnClicked();
         GameObject.Find("QuitDialog(Clone)").GetComponent<QuitMenuHandler>().ButtonOKOnClicked();
         Assert.True(Application.quitRequested);
+    }
+
+    [Fact]
+    public void StoryOpensTheMapOnceLevel1Exists()
+    {
+        PlayerPrefs.SetInt("Level1", 1);
+        FromMainMenu("mainMenu").ButtonStoryClicked();
+        EngineHost.RunSeconds(1.1f);
+        Assert.Equal("LevelSelector", Scene);
+    }
+
+    [Fact]
+    public void ScoresEditedBehindTheChecksumAreResetByTheMenuTheEndMenuAndTheTimer()
+    {
+        Assert.False(Checksum.HasBeenEdited());
+        PlayerPrefs.SetString(StaticVar.HighScoreKey, "999");
+        Assert.True(Checksum.HasBeenEdited());
+        FromMainMenu("mainMenu");
+        Assert.Equal(new[] { "0", "0" }, new[] { PlayerPrefs.GetString(StaticVar.ScoreEnd), PlayerPrefs.GetString(StaticVar.HighScoreKey) });
+        Assert.False(Checksum.HasBeenEdited());
+
+        Add<AnimasiTerangGelap>("SceneHandler");
+        ButtonHandlerEnd end = Add<ButtonHandlerEnd>("ButtonHandler");
+        end.animTerangGelap = Go("Fade");
+        EngineHost.RunFrame();
+        PlayerPrefs.SetString(StaticVar.ScoreEnd, "70");
+        PlayerPrefs.SetString(StaticVar.HighScoreKey, "999");
+        end.MainMenuClicked();
+        Assert.Equal(new[] { "0", "0" }, new[] { PlayerPrefs.GetString(StaticVar.ScoreEnd), PlayerPrefs.GetString(StaticVar.HighScoreKey) });
+
+        ArcadeRound round = Arcade();
+        EngineHost.RunSeconds(5.3f, 0.05f);
+        round.Answer(CorrectCard());
+        PlayerPrefs.SetString(StaticVar.HighScoreKey, "999");
+        EngineHost.RunSeconds(30f, 0.05f);
+        Assert.Equal("EndMenu", Scene);
+        Assert.Equal(new[] { "0", "0" }, new[] { PlayerPrefs.GetString(StaticVar.ScoreEnd), PlayerPrefs.GetString(StaticVar.HighScoreKey) });
+        Assert.False(Checksum.HasBeenEdited());
     }
 }

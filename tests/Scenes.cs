@@ -30,9 +30,13 @@ public abstract class GameTest
         Open("mainMenu");
         PlayGame menu = MainMenuScene.Build();
         EngineHost.RunFrame();
+        EngineHost.RunFrame();
         if (scene != "mainMenu") Open(scene);
         return menu;
     }
+
+    /// <summary>The scores' checksum, as the game keeps it.</summary>
+    protected static SavePlayerPrefs Checksum => new SavePlayerPrefs(StaticVar.MD5Key, new[] { StaticVar.ScoreEnd, StaticVar.HighScoreKey });
 
     protected static void Open(string scene)
     {

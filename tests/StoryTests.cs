@@ -114,8 +114,8 @@ public class StoryTests : GameTest
     {
         StoryRound round = Story(1);
         round.Begin();
-        round.Answer(CorrectCard(), 4.4f);
-        Assert.InRange(round.bar.fillAmount, 0.89f, 0.9f);
+        round.Answer(CorrectCard(), 4.9f);
+        Assert.InRange(round.bar.fillAmount, 0.898f, 0.9f);
         for (int i = 0; i < 9; i++) round.Answer(CorrectCard(), 4.4f);
 
         Assert.Equal(0f, round.bar.fillAmount);
@@ -128,6 +128,18 @@ public class StoryTests : GameTest
         ShareToSocialMediaHandler services = GameObject.Find("GooglePlayHandler").GetComponent<ShareToSocialMediaHandler>();
         Assert.Equal(new[] { services.achievement_training_denKey }, PlayGamesPlatform.Instance.progress.Keys);
         Assert.Null(GameObject.Find("UnlockedPopup(Clone)"));
+        Assert.NotNull(GameObject.Find("Combo1(Clone)"));
+    }
+
+    [Fact]
+    public void EveryTenthStoryComboDrainsFivePointsMore()
+    {
+        StoryRound round = Story(8);
+        round.Begin();
+        for (int i = 0; i < 9; i++) round.Answer(CorrectCard(), 2f);
+        float before = round.bar.fillAmount;
+        round.Answer(CorrectCard(), 2.5f);
+        Assert.InRange(before - round.bar.fillAmount, 0.029f, 0.032f);
     }
 
     [Fact]
