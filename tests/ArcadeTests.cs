@@ -26,7 +26,7 @@ public class ArcadeTests : GameTest
         round.Answer(CorrectCard());
         Assert.Equal("click", sound.clip.name);
         round.Answer(CorrectCard());
-        Assert.Equal(30, scoreOf.getScore());
+        Assert.Equal(30, Score.getScore());
         new CoinStateManager().OnStateExit(null, default, 0);
         Assert.Equal("000030", TextOf("Score"));
 
@@ -63,7 +63,7 @@ public class ArcadeTests : GameTest
         Assert.Equal("Combo\n10x", TextOf("Combo"));
         Assert.Equal("Combo3", GameObject.Find("Combo").GetComponent<Animator>().triggers.Last());
         Assert.NotNull(GameObject.Find("Combo1(Clone)"));
-        Assert.Equal(370, scoreOf.getScore());
+        Assert.Equal(370, Score.getScore());
         Assert.InRange(TimerSeconds, 19, 21);
 
         for (int i = 0; i < 10; i++) round.Answer(CorrectCard());
@@ -90,7 +90,7 @@ public class ArcadeTests : GameTest
         Assert.Equal("Combo\n0x", TextOf("Combo"));
         round.Answer(CorrectCard());
         Assert.Equal("Combo\n1x", TextOf("Combo"));
-        Assert.Equal(45, scoreOf.getScore());
+        Assert.Equal(45, Score.getScore());
     }
 
     [Fact]

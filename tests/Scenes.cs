@@ -97,21 +97,20 @@ public abstract class GameTest
         return Tagged("Kartu").First(c => c != CorrectCard());
     }
 
-    protected static SetScore scoreOf => GameObject.Find("Score").GetComponent<SetScore>();
+    protected static SetScore Score => GameObject.Find("Score").GetComponent<SetScore>();
 
     /// <summary>What the arcade and story rounds share: the cards and their backs, the question,
     /// the enemy, the combo, the score and the pause button.</summary>
     protected class Round
     {
-        public GameObject canvas, cardPack, questionPack, pauseButton, pausePanel, enemyPrefab, cardPrefab;
-        public GameObject[] comboPrefabs;
+        public GameObject canvas, cardPack, questionPack, pauseButton, pausePanel, enemyPrefab;
 
         public Round(bool story)
         {
             canvas = Go("Canvas");
             Go("Enemy", Go("Enemy Spawner", canvas)).AddComponent<Animator>().gameObject.tag = "Enemy";
             enemyPrefab = Prefab<Animator>("Enemy", "Enemy").gameObject;
-            cardPrefab = Prefab("Kartu", "Kartu");
+            GameObject cardPrefab = Prefab("Kartu", "Kartu");
             cardPrefab.AddComponent<Image>();
             cardPrefab.AddComponent<Animator>();
             GameObject backPrefab = Prefab("KartuBelakang", "Kartu Belakang");
@@ -141,8 +140,7 @@ public abstract class GameTest
             GameObject combo = Go("Combo", canvas);
             combo.AddComponent<Text>();
             combo.AddComponent<Animator>();
-            comboPrefabs = new[] { Prefab("Combo1"), Prefab("Combo2"), Prefab("Combo3") };
-            combo.AddComponent<SetCombo>().comboAnimationPrefab = comboPrefabs;
+            combo.AddComponent<SetCombo>().comboAnimationPrefab = new[] { Prefab("Combo1"), Prefab("Combo2"), Prefab("Combo3") };
             GameObject score = Go("Score", canvas);
             score.AddComponent<Text>();
             score.AddComponent<SetScore>();
