@@ -97,7 +97,6 @@ public class ScreensTests : GameTest
             LevelButton level = button.AddComponent<LevelButton>();
             level.LevelText = Add<Text>("Text", button);
             level.LevelText.text = i.ToString();
-            level.unlocked = PlayerPrefs.GetInt("Level" + i);
             GameObject stars = Go("Level" + i + "Stars", canvas);
             level.Star1 = Go("Level" + i + "Star1", stars);
             level.Star2 = Go("Level" + i + "Star2", stars);

@@ -45,6 +45,7 @@ public class LevelButton : MonoBehaviour, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
+        unlocked = PlayerPrefs.GetInt("Level" + LevelText.text);
         if(unlocked == 1)
         {
             // LevelText must hold a plain integer or int.Parse throws.
