@@ -148,13 +148,15 @@ public class ArcadeTests : GameTest
         Assert.True(Time.timeScale == 1f && round.cardPack.active && round.questionPack.active);
         Assert.Equal(Color.white, round.pauseButton.GetComponent<Image>().color);
 
-        round.pauseMenu.myFunction();
-        Assert.True(Time.timeScale == 0f && !round.cardPack.active);
+        EngineHost.PressKey("escape");
+        EngineHost.RunFrame();
         EngineHost.ClickScreen(960, 440);
         EngineHost.RunFrame();
         Assert.True(Time.timeScale == 1f && AudioListener.volume == 1f && round.cardPack.active);
+        Assert.Equal(Color.white, round.pauseButton.GetComponent<Image>().color);
 
         round.pauseMenu.myFunction();
+        Assert.True(Time.timeScale == 0f && !round.cardPack.active);
         EngineHost.ClickScreen(960, 540);
         EngineHost.RunFrame();
         Assert.Equal("training1", Scene);
@@ -168,5 +170,6 @@ public class ArcadeTests : GameTest
         EngineHost.RunFrame();
         Assert.Equal("mainMenu", Scene);
         Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(1f, AudioListener.volume);
     }
 }

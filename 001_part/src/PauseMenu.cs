@@ -109,6 +109,7 @@ public partial class PauseMenu : MonoBehaviour
                 Cursor.visible = true;
                 cardRack.active = true;
                 questionRack.active = true;
+                MyButton.image.color = Color.white;
             }
             if (GUI.Button(new Rect(Screen.width / 2 - 250, Screen.height / 2 - 50, 500, 100), "<color=white><size=40>Restart</size></color>"))
             {
@@ -121,6 +122,7 @@ public partial class PauseMenu : MonoBehaviour
             {
                 SceneManager.LoadScene("mainMenu");
                 Time.timeScale = 1;
+                AudioListener.volume = 1;
             }
         }
     }
