@@ -141,6 +141,8 @@ namespace UnityEngine
             return c;
         }
 
+        public void StopAllCoroutines() { EngineHost.routines.RemoveAll(c => c.owner == this); }
+
         public static void print(object message) { Debug.Log(message); }
 
         internal override Component CopyFor(GameObject owner)

@@ -43,14 +43,19 @@ public class ScreensTests : GameTest
         Assert.InRange(text.text.Length, 4, 6);
         typer.StopTypeText();
         Assert.Equal("Welcome.", text.text);
-        EngineHost.RunSeconds(0.1f);
         typer.StopTypeText();
         Assert.Equal("S", text.text);
+        EngineHost.RunSeconds(0.1f);
+        Assert.InRange(text.text.Length, 2, 4);
+        Assert.StartsWith(text.text, "So you’re the new apprentice.");
+        typer.StopTypeText();
+        Assert.Equal("So you’re the new apprentice. I’m glad you come at the right time.", text.text);
         typer.SettingButtonOnClicked();
         Assert.Same(typer.transform.parent.parent, GameObject.Find("SettingMenu(Clone)").transform.parent);
 
-        Tap(typer, 4);
+        Tap(typer, 3);
         Assert.Equal("Please lend your hand to save the forest spirits.", text.text);
+        typer.StopTypeText();
         EngineHost.RunFrame();
         Assert.Equal("LevelSelector", Scene);
     }
@@ -366,10 +371,10 @@ public class ScreensTests : GameTest
         Assert.False(mouth.GetBool("Set Speak"));
         for (int line = 1; line < StaticVar.EndingStory.Length; line++)
         {
-            EngineHost.RunSeconds(0.1f);
             typer.StopTypeText();
             Assert.True(mouth.GetBool("Set Speak"));
             EngineHost.RunSeconds(0.1f);
+            Assert.StartsWith(text.text, StaticVar.EndingStory[line]);
             typer.StopTypeText();
             Assert.Equal(StaticVar.EndingStory[line], text.text);
         }

@@ -71,7 +71,7 @@ public class TextTyper : MonoBehaviour {
     }
 
     /// <summary>
-    /// Sets switchButton only when the whole line has been typed. A tap sets breakTypeMessage,
+    /// Sets switchButton only when the whole line has been typed. A tap stops this coroutine,
     /// which ends the typing early.
     /// </summary>
     IEnumerator TypeText(){
@@ -125,6 +125,7 @@ public class TextTyper : MonoBehaviour {
     /// </summary>
     public void StopTypeText(){
         if(switchButton == false){
+            StopAllCoroutines();
             breakTypeMessage = true;
             textComp.text = string.Empty;
             // Guards the index when the tap comes after the last line.

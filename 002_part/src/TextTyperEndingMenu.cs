@@ -74,6 +74,7 @@ public class TextTyperEndingMenu : MonoBehaviour {
     {
         if (switchButton == false)
         {
+            StopAllCoroutines();
             mulut.SetBool("Set Speak", false);
             breakTypeMessage = true;
             textComp.text = string.Empty;
