@@ -140,6 +140,10 @@ public class StoryTests : GameTest
         float before = round.bar.fillAmount;
         round.Answer(CorrectCard(), 2.5f);
         Assert.InRange(before - round.bar.fillAmount, 0.029f, 0.032f);
+        round.Answer(WrongCard(), 2f);
+        before = round.bar.fillAmount;
+        round.Answer(CorrectCard(), 2.5f);
+        Assert.InRange(before - round.bar.fillAmount, 0.019f, 0.022f);
     }
 
     [Fact]

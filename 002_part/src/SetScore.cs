@@ -107,12 +107,12 @@ public class SetScore : MonoBehaviour
                 if (GameMode == "Story")
                 {
                     // In Story mode each tenth combo raises the bonus by 5 per correct answer; a
-                    // zero combo resets it.
+                    // combo that starts again after a wrong answer or a timeout resets it.
                     if (combo % 10 == 0 && combo != 0)
                     {
                         setPerTenPoints++;
                     }
-                    if (combo == 0)
+                    if (combo < 2)
                     {
                         setPerTenPoints = 0;
                     }
