@@ -266,6 +266,11 @@ public class ScreensTests : GameTest
         Assert.False(platform.IsAuthenticated());
         services.ButtonPostScoreGPOnClicked(300);
         Assert.Equal(1, platform.leaderboardUIShown);
+        Object.Destroy(services.gameObject);
+        EngineHost.RunFrame();
+        Add<ShareToSocialMediaHandler>("GooglePlayHandler");
+        EngineHost.RunFrame();
+        Assert.NotNull(GameObject.Find("GooglePlayHandler"));
     }
 
     [Fact]

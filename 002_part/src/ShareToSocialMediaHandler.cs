@@ -3,7 +3,7 @@ using GooglePlayGames;
 
 /// <summary>
 /// Game-services helper for sign-in, achievements and the leaderboard. Awake destroys this object
-/// if one named "GooglePlayHandler" already exists, so only the first copy kept by
+/// if another one named "GooglePlayHandler" already exists, so only the first copy kept by
 /// DontDestroyOnLoad survives scene reloads.
 /// </summary>
 public class ShareToSocialMediaHandler : MonoBehaviour {
@@ -145,7 +145,7 @@ public class ShareToSocialMediaHandler : MonoBehaviour {
 	/// time.
 	/// </summary>
 	void Awake(){
-		if (GameObject.Find ("GooglePlayHandler") != null)
+		if (GameObject.Find ("GooglePlayHandler") != null && GameObject.Find ("GooglePlayHandler") != this.gameObject)
 			Destroy (this.gameObject);
 	}
 	// Use this for initialization
