@@ -57,6 +57,8 @@ public class SetHealth : MonoBehaviour {
         AGKanan = gunungKanan.GetComponent<Animator>();
         gantiWallpaper = GameObject.Find("Langit Siang");
         AGLangit = gantiWallpaper.GetComponent<Animator>();
+        GOAudio = GameObject.Find("AudioTrueFalse");
+        ScriptAudio = GOAudio.GetComponent<AudioTrueFalse>();
     }
 
     /// <summary>
@@ -132,6 +134,12 @@ public class SetHealth : MonoBehaviour {
                 reduceHealth.onClick(selisihScore.GetValue());
                 isAnswered = false;
 
+            }
+            else
+            {
+                // A wrong answer takes 5, as checkCoinAnswer predicts.
+                score -= new SafeInt(5);
+                isAnswered = false;
             }
 
             // A negative score is passed through MinValue.
