@@ -97,8 +97,8 @@ public class GuideMenuHandler : MonoBehaviour {
             btnNext.interactable = false;
         }
 
-        // This check runs last, so the last unlocked page decides whether Next is enabled.
-        if(SetValue == setTotalUnlocked)
+        // This check runs last, so page 9 or the last unlocked page decides whether Next is enabled.
+        if(SetValue == setTotalUnlocked || SetValue == 9)
         {
             btnNext.interactable = false;
         }
