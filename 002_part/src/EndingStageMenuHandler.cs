@@ -41,9 +41,9 @@ public class EndingStageMenuHandler : MonoBehaviour {
 			gO_tmpbtn = Instantiate (buttonFailed);
 			starsInfoFailed.SetActive(true);
 		} else {
-			// The Level5 key is missing only on the first clear of level 4, so the Arcade popup
-			// appears just once.
-			if(currentLevel == 4 && !PlayerPrefs.HasKey("Level5") && stars > 1){
+			// The popup comes with the first clear of level 4 that unlocks Arcade (Level4Stars of 1 or
+			// more, saved below), so it appears just once, even after a one-star first clear.
+			if(currentLevel == 4 && (!PlayerPrefs.HasKey("Level5") || PlayerPrefs.GetInt("Level4Stars") < 1) && stars > 1){
 				GameObject gO = Instantiate(unlockedPopupPrefab);
 				gO.transform.SetParent(gameObject.transform.parent, false);
 				gO.GetComponent<PopupHandler>().InitializeTextTyper("Congratulation!! You have unlocked Arcade Mode.");
