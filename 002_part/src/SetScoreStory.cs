@@ -55,6 +55,8 @@ public class SetScoreStory : MonoBehaviour {
         AGKanan = gunungKanan.GetComponent<Animator>();
         gantiWallpaper = GameObject.Find("Langit Siang");
         AGLangit = gantiWallpaper.GetComponent<Animator>();
+        GOAudio = GameObject.Find("AudioTrueFalse");
+        ScriptAudio = GOAudio.GetComponent<AudioTrueFalse>();
     }
 
     /// <summary>
