@@ -11,7 +11,7 @@ public class ButtonHandlerEnd : MonoBehaviour {
     /* This Function is to showing popup while button clicked */
        public void ButtonShareOnClicked()
     {
-        GameObject clonePrefab = Instantiate(sharePopupPrefab) as GameObject;
+        GameObject clonePrefab = Instantiate(sharePopupPrefab);
         clonePrefab.transform.SetParent(transform.parent, false);
     }
 

@@ -28,9 +28,9 @@ public class ButtonPrefabHandler : MonoBehaviour
     /// </summary>
     public void ButtonRestartClicked()
     {
-        GameObject leftDoorCloseClone = (GameObject)Instantiate(leftDoorClose);
+        GameObject leftDoorCloseClone = Instantiate(leftDoorClose);
         leftDoorCloseClone.transform.SetParent(transform.parent.parent, false);
-        GameObject rightDoorCloseClone = (GameObject)Instantiate(rightDoorClose);
+        GameObject rightDoorCloseClone = Instantiate(rightDoorClose);
         rightDoorCloseClone.transform.SetParent(transform.parent.parent, false);
 
     }

@@ -58,7 +58,7 @@ public class CardEvent : MonoBehaviour, IPointerClickHandler {
         // The old enemy is destroyed and a fresh one spawned so the trigger starts from a new
         // animator.
         Destroy(enemyAnim);
-        GameObject enemySpawn = Instantiate(enemyPrefab) as GameObject;
+        GameObject enemySpawn = Instantiate(enemyPrefab);
         enemySpawn.transform.SetParent(goTransform.transform, false);
         Animator animEnemy = enemySpawn.GetComponent<Animator>();
         animEnemy.SetTrigger("Jawaban Salah");
@@ -93,7 +93,7 @@ public class CardEvent : MonoBehaviour, IPointerClickHandler {
         GameObject goTransform = GameObject.Find("Enemy Spawner");
         GameObject enemyAnim = GameObject.FindGameObjectWithTag("Enemy");
         Destroy(enemyAnim);
-        GameObject enemySpawn = Instantiate(enemyPrefab) as GameObject;
+        GameObject enemySpawn = Instantiate(enemyPrefab);
         enemySpawn.transform.SetParent(goTransform.transform, false);
         Animator animEnemy = enemySpawn.GetComponent<Animator>();
 

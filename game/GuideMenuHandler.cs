@@ -41,7 +41,7 @@ public class GuideMenuHandler : MonoBehaviour {
 
     public void ButtonSettingOnCicked()
     {
-        GameObject settingMenu = Instantiate(SettingPrefab) as GameObject;
+        GameObject settingMenu = Instantiate(SettingPrefab);
         settingMenu.transform.SetParent(transform.parent, false);
     }
 

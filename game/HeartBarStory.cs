@@ -58,7 +58,7 @@ public class HeartBarStory : MonoBehaviour {
         Destroy(enemyNow);
         // A fresh enemy instance replaces the old one so the wrong-answer trigger plays from the
         // start.
-        GameObject enemyPrefabInstan = (GameObject)Instantiate(enemyPrefab);
+        GameObject enemyPrefabInstan = Instantiate(enemyPrefab);
         enemyPrefabInstan.transform.SetParent(enemySpawner.transform, false);
         Animator animasiNenek = enemyPrefabInstan.GetComponent<Animator>();
         animasiNenek.SetTrigger("Jawaban Salah");

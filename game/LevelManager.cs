@@ -21,13 +21,13 @@ public class LevelManager : MonoBehaviour
   /* This Function is to support class animation Settings when class is called */
     public void ButtonSettingClicked()
     {
-        GameObject popup = Instantiate(SettingPrefab) as GameObject;
+        GameObject popup = Instantiate(SettingPrefab);
         popup.transform.SetParent(transform.parent, false);
     }
 
     // Use this for initialization
     void Start () {
-        GameObject go = Instantiate(Background) as GameObject;
+        GameObject go = Instantiate(Background);
         go.transform.SetParent(transform.parent, false);
         go.transform.SetAsFirstSibling();
 

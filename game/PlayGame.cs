@@ -14,7 +14,7 @@ public class PlayGame : MonoBehaviour {
 
     /* This function is to showing animation when class is called */
     private IEnumerator setAnimTerangGelap(string LoadSceneName) {
-      GameObject animTerangGelapClone = Instantiate(animTerangGelapPrefab) as GameObject;
+      GameObject animTerangGelapClone = Instantiate(animTerangGelapPrefab);
       animTerangGelapClone.transform.SetParent(transform.parent, false);
       
       yield return new WaitForSeconds(1f);
@@ -51,7 +51,7 @@ public class PlayGame : MonoBehaviour {
             sh.Check = true;
             PlayerPrefs.SetString(StaticVar.CurrentPlayMode, "Arcade");
         } else {
-            GameObject popup = Instantiate(lockedPopupPrefab) as GameObject;
+            GameObject popup = Instantiate(lockedPopupPrefab);
             popup.transform.SetParent(gameObject.transform.parent, false);
             popup.GetComponent<PopupHandler>().InitializeTextTyper("You need to complete Level 4 to unlock the Arcade mode.");
         }
@@ -66,7 +66,7 @@ public class PlayGame : MonoBehaviour {
     }
 
     public void ButtonQuitOnClicked() {
-        GameObject popup = Instantiate(quitPrefab) as GameObject;
+        GameObject popup = Instantiate(quitPrefab);
         popup.transform.SetParent(transform.parent, false);
     }
 
@@ -95,20 +95,20 @@ public class PlayGame : MonoBehaviour {
         // Lookups are by name, so each persistent object is created only once, however often the
         // menu loads.
         if (GameObject.Find("SoundManager") == null) {
-            GameObject bgmManager = Instantiate(bgmPrefab) as GameObject;
+            GameObject bgmManager = Instantiate(bgmPrefab);
             // The name is set because later lookups use "SoundManager"; the prefab's own Awake
             // already keeps it across scenes.
             bgmManager.name = "SoundManager";
         }
 
         if (GameObject.Find("AudioTrueFalse") == null) {
-            GameObject goAudioManager = Instantiate(sfxPrefab) as GameObject;
+            GameObject goAudioManager = Instantiate(sfxPrefab);
             DontDestroyOnLoad(goAudioManager);
             goAudioManager.name = "AudioTrueFalse";
         }
 
         if (GameObject.Find("GooglePlayHandler") == null) {
-            GameObject goGPH = Instantiate(gphPrefab) as GameObject;
+            GameObject goGPH = Instantiate(gphPrefab);
             DontDestroyOnLoad(goGPH);
           goGPH.name = "GooglePlayHandler";
         }

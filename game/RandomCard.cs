@@ -80,7 +80,7 @@ public class RandomCard : MonoBehaviour
             int temptes = 0;
             if (i == randomJawaban)
             {
-                temp[i] = (int)answer;
+                temp[i] = answer;
                 Debug.Log(answer);
                 // The answer index from RandomQuestion is used directly as a deck index, so the
                 // sheets must be ordered like the syllable list.
@@ -105,7 +105,7 @@ public class RandomCard : MonoBehaviour
                             j = -1;
                         }
                     }
-                    temp[i] = (int)temptes;
+                    temp[i] = temptes;
 
 
                 } while (temptes == answer);

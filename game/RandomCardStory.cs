@@ -78,7 +78,7 @@ public class RandomCardStory : MonoBehaviour
             int temptes = 0;
             if (i == randomJawaban)
             {
-                temp[i] = (int)answer;
+                temp[i] = answer;
                 shuffleCardClone.GetComponent<Image>().sprite = cardDecks[answer];
                 Debug.Log("Jawaban index di cardDeck : " + answer);
                 cardEvent.setCheck(true);
@@ -127,7 +127,7 @@ public class RandomCardStory : MonoBehaviour
                    
                     // A value equal to the answer is stored, then replaced on the next pass of the
                     // outer loop.
-                    temp[i] = (int)temptes;
+                    temp[i] = temptes;
 
 
                 } while (temptes == answer);

@@ -20,7 +20,7 @@ public class SceneCreditHandler : MonoBehaviour {
     /// </summary>
     public void ButtonSettingOnClicked()
     {
-        GameObject settingMenu = Instantiate(SettingPrefab) as GameObject;
+        GameObject settingMenu = Instantiate(SettingPrefab);
         settingMenu.transform.SetParent(transform.parent, false);
     }
 }

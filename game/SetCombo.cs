@@ -38,7 +38,7 @@ public class SetCombo : MonoBehaviour
     {
         Debug.Log("Point Combo : " + pointCombo);
         // pointCombo must be 1 to 3 before this runs, or the index is out of range.
-        GameObject IconCombo = Instantiate(comboAnimationPrefab[pointCombo - 1]) as GameObject;
+        GameObject IconCombo = Instantiate(comboAnimationPrefab[pointCombo - 1]);
         IconCombo.transform.SetParent(this.transform.parent, false);
         // Fixed sibling index controls drawing order among the parent's children.
         IconCombo.transform.SetSiblingIndex(10);

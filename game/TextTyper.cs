@@ -111,9 +111,9 @@ public class TextTyper : MonoBehaviour {
             }
         }
         else{
-            GameObject leftDoorCloseClone = (GameObject)Instantiate(leftDoorClose);
+            GameObject leftDoorCloseClone = Instantiate(leftDoorClose);
             leftDoorCloseClone.transform.SetParent(transform.parent.parent, false);
-            GameObject rightDoorCloseClone = (GameObject)Instantiate(rightDoorClose);
+            GameObject rightDoorCloseClone = Instantiate(rightDoorClose);
             rightDoorCloseClone.transform.SetParent(transform.parent.parent, false);
             GameObject.Find("SoundManager").GetComponent<MainMenuSoundManager>().Ischanged = true;
         }
@@ -154,7 +154,7 @@ public class TextTyper : MonoBehaviour {
 
         // Parented to the grandparent so that it sits beside the dialogue panel instead of inside
         // it.
-        GameObject settingMenu1 = Instantiate(settingMenu) as GameObject;
+        GameObject settingMenu1 = Instantiate(settingMenu);
         settingMenu1.transform.SetParent(transform.parent.parent, false);
     }
     // Update is called once per frame
