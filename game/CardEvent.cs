@@ -103,9 +103,8 @@ public class CardEvent : MonoBehaviour, IPointerClickHandler {
 
         ccc.IsClicked = false;
 
-        GameObject setRQ_GOReset = GameObject.Find("Image");
-        RandomQuestion setRQReset = setRQ_GOReset.GetComponent<RandomQuestion>();
-        setRQReset.setIsAnswered(true);
+        RandomQuestion rq = GameObject.Find("Image").GetComponent<RandomQuestion>();
+        rq.setIsAnswered(true);
     }
 
     public void OnPointerClick(PointerEventData eventData)

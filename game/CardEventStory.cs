@@ -19,8 +19,7 @@ public class CardEventStory : MonoBehaviour, IPointerClickHandler{
 	}
 	// Use this for initialization
 	void Start () {
-		GameObject gameObject = GameObject.Find ("Combo");
-		setCombo = gameObject.GetComponent<SetCombo>();
+		setCombo = GameObject.Find ("Combo").GetComponent<SetCombo>();
 		go = GameObject.Find ("ShuffleCard");
 		ccc = go.GetComponent<CheckCardClicked> ();
 	}
@@ -81,9 +80,8 @@ public class CardEventStory : MonoBehaviour, IPointerClickHandler{
 		yield return new WaitForSeconds(0.6f);
 		ccc.IsClicked = false;
 
-		GameObject setRQ_GOReset = GameObject.Find("Image"); 
-		RandomQuestionStory setRQReset = setRQ_GOReset.GetComponent<RandomQuestionStory>();
-		setRQReset.setIsAnswered(true);
+		RandomQuestionStory rqs = GameObject.Find("Image").GetComponent<RandomQuestionStory>();
+		rqs.setIsAnswered(true);
 	}
 	public void OnPointerClick (PointerEventData eventData){
 		

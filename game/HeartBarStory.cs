@@ -65,8 +65,7 @@ public class HeartBarStory : MonoBehaviour {
         StartCoroutine(DelayQuestion());
         // At zero hearts the stage ends with score 0.
         if (CountHeart == 0){
-            int scoreSementara = 0;
-            GameObject.Find("EndingStageMenu").GetComponent<EndingStageMenuHandler>().StoryGameHasEnded(scoreSementara);
+            GameObject.Find("EndingStageMenu").GetComponent<EndingStageMenuHandler>().StoryGameHasEnded(0);
         }
     }
     // Use this for initialization

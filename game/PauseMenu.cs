@@ -12,8 +12,7 @@ public partial class PauseMenu : MonoBehaviour
     /// </summary>
     public virtual void myFunction()
     {
-        bool show = true;
-        if (pauseEnabled == show)
+        if (pauseEnabled)
         {
             pauseEnabled = false;
             Time.timeScale = 1;
@@ -22,7 +21,7 @@ public partial class PauseMenu : MonoBehaviour
             cardRack.active = true;
             questionRack.active = true;
         }
-        else if (!(pauseEnabled))
+        else if (!pauseEnabled)
         {
             // The packs are looked up only while they are still active, because GameObject.Find
             // does not return inactive objects. Resuming therefore reuses these stored references
@@ -61,10 +60,9 @@ public partial class PauseMenu : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool show = true;
         if (Input.GetKeyDown("escape"))
         {
-            if (pauseEnabled == show)
+            if (pauseEnabled)
             {
                 Debug.Log("HELLO");
                 pauseEnabled = false;
@@ -75,7 +73,7 @@ public partial class PauseMenu : MonoBehaviour
                 questionRack.active = true;
                 MyButton.image.color = Color.white;
             }
-            else if (!(pauseEnabled))
+            else if (!pauseEnabled)
             {
                 cardRack = GameObject.Find("CardPack");
                 questionRack = GameObject.Find("QuestionPack");
@@ -92,11 +90,10 @@ public partial class PauseMenu : MonoBehaviour
     
     public virtual void OnGUI()
     {
-        bool check = true;
         GUI.skin.box.font = pauseMenuFont;
         GUI.skin.button.font = pauseMenuFont;
         // OnGUI can run several times per frame, and the buttons are drawn only while paused.
-        if (pauseEnabled == check)
+        if (pauseEnabled)
         {
             // The three 500×100 buttons are centred horizontally and stacked 100 pixels apart. On
             // a 1920×1080 screen they sit at x=710 and y=390, 490 and 590.

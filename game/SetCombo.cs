@@ -119,8 +119,7 @@ public class SetCombo : MonoBehaviour
                 // Arcade: every tenth combo adds time, e.g. at 10, 20, 30.
                 if (combo % 10 == 0 && combo != 0)
                 {
-                    GameObject TimeLeft = GameObject.Find("Timer");
-                    Timer t = TimeLeft.GetComponent<Timer>();
+                    Timer t = GameObject.Find("Timer").GetComponent<Timer>();
                     t.addTimeLeft();
 
                     // As in the other modes, pointCombo grows to 3 at most before the animation.

@@ -49,9 +49,7 @@ public class Timer : MonoBehaviour {
 			PlayerPrefs.SetString (StaticVar.HighScoreKey, "0");
 		} else {
 			Debug.Log ("Murni di timer");
-			SetScore setScore;
-			GameObject scr = GameObject.Find ("Score");
-			setScore = scr.GetComponent<SetScore> ();
+			SetScore setScore = GameObject.Find ("Score").GetComponent<SetScore> ();
 			Debug.Log ("Score : " + setScore.getScore ());
 			PlayerPrefs.SetString (StaticVar.ScoreEnd, setScore.getScore ().ToString ());
 			Debug.Log (PlayerPrefs.GetString (StaticVar.ScoreEnd));
