@@ -63,7 +63,7 @@ public class Timer : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		if (PlayerPrefs.GetString(StaticVar.CurrentPlayMode) == "Story") {
-			timeLeft = new SafeFloat (60f);
+			timeLeft = new SafeFloat (StaticVar.TimeLeft);
 		} else {
 			timeLeft = new SafeFloat (30f);
 		}
@@ -87,7 +87,7 @@ public class Timer : MonoBehaviour {
 			gameObject.GetComponent<Text> ().text = "00:" + Mathf.Round (timeLeft.GetValue ()).ToString ().PadLeft (2, '0');
 			
 			if (timeLeft.GetValue () < 0f) {
-				if(PlayerPrefs.GetString("CurrentPlayMode") == "Story"){
+				if(PlayerPrefs.GetString(StaticVar.CurrentPlayMode) == "Story"){
 					int currentLevel = PlayerPrefs.GetInt (StaticVar.CurrentLevel);
 					GameObject go = GameObject.Find ("BarPenuh");
 					Image img = go.GetComponent<Image> ();
