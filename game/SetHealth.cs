@@ -86,9 +86,9 @@ public class SetHealth : MonoBehaviour {
         {
             calculateScore = score.GetValue() - 5;
         }
-        if (score.GetValue()  < 0)
+        if (score.GetValue()  < StaticVar.MinScore)
         {
-            calculateScore = 0;
+            calculateScore = StaticVar.MinScore;
         }
         return calculateScore;
     }
@@ -143,7 +143,7 @@ public class SetHealth : MonoBehaviour {
             }
 
             // A negative score is passed through MinValue.
-            if (score.GetValue() < 0)
+            if (score.GetValue() < StaticVar.MinScore)
             {
                 score.MinValue();
             }

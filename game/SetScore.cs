@@ -75,9 +75,9 @@ public class SetScore : MonoBehaviour
             preCheckScore = this.score.GetValue() - 5;
         }
 
-        if (preCheckScore < 0)
+        if (preCheckScore < StaticVar.MinScore)
         {
-            preCheckScore = 0;
+            preCheckScore = StaticVar.MinScore;
         }
         return preCheckScore;
     }
@@ -149,7 +149,7 @@ public class SetScore : MonoBehaviour
                 isAnswered = false;
             }
             // Clamps the score to zero.
-            if (score.GetValue() < 0)
+            if (score.GetValue() < StaticVar.MinScore)
             {
                 score.MinValue();
             }

@@ -83,9 +83,9 @@ public class SetScoreStory : MonoBehaviour {
         {
             calculateScore = score.GetValue() - 5;
         }
-        if (score.GetValue() < 0)
+        if (score.GetValue() < StaticVar.MinScore)
         {
-            calculateScore = 0;
+            calculateScore = StaticVar.MinScore;
         }
         return calculateScore;
     }
@@ -138,7 +138,7 @@ public class SetScoreStory : MonoBehaviour {
 
             // The negative check runs before the text is written, so the display sees the adjusted
             // value.
-            if (score.GetValue() < 0)
+            if (score.GetValue() < StaticVar.MinScore)
             {
                 score.MinValue();
             }
