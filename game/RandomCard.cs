@@ -28,7 +28,7 @@ public class RandomCard : MonoBehaviour
     private Sprite[] cardDeck3;
     Sprite coba;
 
-    private int[] temp;
+    private int[] indexKartu;
 
 
     public void setIsAnswered(bool _setIsAnswered)
@@ -49,7 +49,7 @@ public class RandomCard : MonoBehaviour
         cardDecks = cardDeck0.Concat(cardDeck1).Concat(cardDeck2).Concat(cardDeck3).ToArray();
         question = GameObject.Find("Image");
         randomQuestion = question.GetComponent<RandomQuestion>();
-        answer = randomQuestion.getX();
+        answer = randomQuestion.getIndexJawaban();
         // isAnswer is normally still false here, so the first deal usually happens in Update once
         // RandomQuestion sets the flag.
         if (isAnswer)
@@ -62,7 +62,7 @@ public class RandomCard : MonoBehaviour
     {
         // Holds the deck index of each dealt card so wrong answers can be kept distinct from the
         // cards already dealt.
-        temp = new int[5];
+        indexKartu = new int[5];
 
         // Slot 0 to 4 that will hold the correct card; Random.Range with ints excludes the upper
         // bound.
@@ -77,10 +77,10 @@ public class RandomCard : MonoBehaviour
             shuffleCardClone.transform.SetParent(gameObject.transform.parent, false);
             cardEvent = shuffleCardClone.GetComponent<CardEvent>();
 
-            int temptes = 0;
+            int kartuSalah = 0;
             if (i == randomJawaban)
             {
-                temp[i] = answer;
+                indexKartu[i] = answer;
                 Debug.Log(answer);
                 // The answer index from RandomQuestion is used directly as a deck index, so the
                 // sheets must be ordered like the syllable list.
@@ -94,35 +94,35 @@ public class RandomCard : MonoBehaviour
                 // reruns the duplicate check.
                 do
                 {
-                     temptes = UnityEngine.Random.Range(0, cardDecks.Length);
+                     kartuSalah = UnityEngine.Random.Range(0, cardDecks.Length);
 
                     for (int j = 0; j < i; j++)
                     {
                         // A clash with any earlier slot draws again and rechecks from the first slot.
-                        if (temp[j] == temptes)
+                        if (indexKartu[j] == kartuSalah)
                         {
-                            temptes = UnityEngine.Random.Range(0, cardDecks.Length);
+                            kartuSalah = UnityEngine.Random.Range(0, cardDecks.Length);
                             j = -1;
                         }
                     }
-                    temp[i] = temptes;
+                    indexKartu[i] = kartuSalah;
 
 
-                } while (temptes == answer);
+                } while (kartuSalah == answer);
 
-                Debug.Log(temptes);
-                shuffleCardClone.GetComponent<Image>().sprite = cardDecks[temptes];
+                Debug.Log(kartuSalah);
+                shuffleCardClone.GetComponent<Image>().sprite = cardDecks[kartuSalah];
                 cardEvent.setCheck(false);
             }
 
         }
         Debug.Log("Random isi index");
-        foreach(int i in temp)
+        foreach(int i in indexKartu)
         {
             Debug.Log(i);
         }
         // Cleared after each deal so stale indices never count as duplicates next time.
-        Array.Clear(temp, 0, temp.Length);
+        Array.Clear(indexKartu, 0, indexKartu.Length);
 
         goBack = GameObject.Find("ShuffleCardBack");
         rcb = goBack.GetComponent<RandomCardBack>();
@@ -158,7 +158,7 @@ public class RandomCard : MonoBehaviour
         if (isAnswer)
         {
             destroyAll();
-            answer = randomQuestion.getX();
+            answer = randomQuestion.getIndexJawaban();
             setAnswer(answer);
             isAnswer = false;
         }

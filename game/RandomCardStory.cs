@@ -29,7 +29,7 @@ public class RandomCardStory : MonoBehaviour
     private Sprite[] cardDeck3;
     Sprite coba;
 
-    private int[] temp;
+    private int[] indexKartu;
 
 
     public void setIsAnswered(bool _setIsAnswered)
@@ -52,7 +52,7 @@ public class RandomCardStory : MonoBehaviour
         currentLevel = PlayerPrefs.GetInt(StaticVar.CurrentLevel);
         question = GameObject.Find("Image");
         randomQuestion = question.GetComponent<RandomQuestionStory>();
-        answer = randomQuestion.getX();
+        answer = randomQuestion.getIndexJawaban();
         // isAnswer is normally still false here; RandomQuestionStory triggers the first deal.
         if (isAnswer)
         {
@@ -62,7 +62,7 @@ public class RandomCardStory : MonoBehaviour
     }
     void setAnswer(int answer)
     {
-        temp = new int[5];
+        indexKartu = new int[5];
 
         int randomJawaban = UnityEngine.Random.Range(0, 5);
         Debug.Log("Jawaban, index ke : " + randomJawaban);
@@ -75,10 +75,10 @@ public class RandomCardStory : MonoBehaviour
             shuffleCardClone.transform.SetParent(gameObject.transform.parent, false);
             cardEvent = shuffleCardClone.GetComponent<CardEventStory>();
 
-            int temptes = 0;
+            int kartuSalah = 0;
             if (i == randomJawaban)
             {
-                temp[i] = answer;
+                indexKartu[i] = answer;
                 shuffleCardClone.GetComponent<Image>().sprite = cardDecks[answer];
                 Debug.Log("Jawaban index di cardDeck : " + answer);
                 cardEvent.setCheck(true);
@@ -97,18 +97,18 @@ public class RandomCardStory : MonoBehaviour
                         // currentLevel*5 cards, e.g. level 3 gives indices 0 to 14.
                         if (currentLevel==8)
                         {
-                            temptes = UnityEngine.Random.Range(0, cardDecks.Length);
+                            kartuSalah = UnityEngine.Random.Range(0, cardDecks.Length);
                         }else
                         {
                             // Level 0 gives Range(0, 0), which returns 0 on every draw.
-                            temptes = UnityEngine.Random.Range(0, currentLevel * 5);
+                            kartuSalah = UnityEngine.Random.Range(0, currentLevel * 5);
                         }
 
 
                         // Stops at the first earlier slot holding the same index and draws again.
                         for (int j = 0; j < i; j++)
                         {
-                            if (temp[j] == temptes)
+                            if (indexKartu[j] == kartuSalah)
                             {
                                 flagSame = true;
                                 break;
@@ -127,23 +127,23 @@ public class RandomCardStory : MonoBehaviour
                    
                     // A value equal to the answer is stored, then replaced on the next pass of the
                     // outer loop.
-                    temp[i] = temptes;
+                    indexKartu[i] = kartuSalah;
 
 
-                } while (temptes == answer);
-                shuffleCardClone.GetComponent<Image>().sprite = cardDecks[temptes];
-                Debug.Log("Random jawaban salah di cardDeck index ke : " + temptes);
+                } while (kartuSalah == answer);
+                shuffleCardClone.GetComponent<Image>().sprite = cardDecks[kartuSalah];
+                Debug.Log("Random jawaban salah di cardDeck index ke : " + kartuSalah);
                 cardEvent.setCheck(false);
             }
 
         }
         Debug.Log("Random isi index");
-        foreach (int i in temp)
+        foreach (int i in indexKartu)
         {
             Debug.Log(i);
         }
         // Cleared so indices from this deal never block the next one.
-        Array.Clear(temp, 0, temp.Length);
+        Array.Clear(indexKartu, 0, indexKartu.Length);
 
         goBack = GameObject.Find("ShuffleCardBack");
         rcb = goBack.GetComponent<RandomCardBack>();
@@ -176,7 +176,7 @@ public class RandomCardStory : MonoBehaviour
         if (isAnswer)
         {
             destroyAll();
-            answer = randomQuestion.getX();
+            answer = randomQuestion.getIndexJawaban();
             setAnswer(answer);
             isAnswer = false;
         }

@@ -66,7 +66,7 @@ public class RandomQuestion : MonoBehaviour, IPointerClickHandler
 };
 
     private bool isAnswered;
-    private int x;
+    private int indexJawaban;
     Sprite[] question;
     Sprite[] question0;
     Sprite[] question1;
@@ -99,13 +99,13 @@ public class RandomQuestion : MonoBehaviour, IPointerClickHandler
         c.a = 255f;
         myText.color = c;
         // Any of the 46 syllables can appear; Range excludes the upper bound.
-        x = UnityEngine.Random.Range(0, jawaban.Length);
-        this.gameObject.GetComponent<Text>().text = jawaban[x];
+        indexJawaban = UnityEngine.Random.Range(0, jawaban.Length);
+        this.gameObject.GetComponent<Text>().text = jawaban[indexJawaban];
     }
 
-    public int getX()
+    public int getIndexJawaban()
     {
-        return x;
+        return indexJawaban;
     }
 
     void Start()

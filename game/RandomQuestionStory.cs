@@ -62,7 +62,7 @@ public class RandomQuestionStory : MonoBehaviour
 };
 
     private bool isAnswered;
-    private int x;
+    private int indexJawaban;
     Sprite[] question;
     Sprite[] question0;
     Sprite[] question1;
@@ -98,21 +98,21 @@ public class RandomQuestionStory : MonoBehaviour
         // A to KO.
         if (currentLevel == 8)
         {
-            x = UnityEngine.Random.Range(0, jawaban.Length);
+            indexJawaban = UnityEngine.Random.Range(0, jawaban.Length);
         }else
         {
             // Above level 9, currentLevel*5 passes the 46 entries, and a pick beyond them is out
             // of range.
-            x = UnityEngine.Random.Range(0, currentLevel * 5);
+            indexJawaban = UnityEngine.Random.Range(0, currentLevel * 5);
         }
         
-        this.gameObject.GetComponent<Text>().text = jawaban[x];
-        Debug.Log("Kartu : " + jawaban[x]);
+        this.gameObject.GetComponent<Text>().text = jawaban[indexJawaban];
+        Debug.Log("Kartu : " + jawaban[indexJawaban]);
     }
 
-    public int getX()
+    public int getIndexJawaban()
     {
-        return x;
+        return indexJawaban;
     }
 
     void Start()
