@@ -31,14 +31,14 @@ public class EndingStageMenuHandler : MonoBehaviour {
 		panelEnding.SetActive (true);
 		scrollEndAtas.SetActive (true);
 		scrollEndBawah.SetActive (true);
-		GameObject gO_tmpbtn;
-		GameObject gO_tmp;
+		GameObject gO_button;
+		GameObject gO_logo;
 
 		int currentLevel = PlayerPrefs.GetInt (StaticVar.CurrentLevel);
 		GameObject.Find ("PanelHeart").GetComponent<HeartBarStory>().SetIsStartedOrNot();
 		//Deal with button
 		if (stars == 0) {
-			gO_tmpbtn = Instantiate (buttonFailed);
+			gO_button = Instantiate (buttonFailed);
 			starsInfoFailed.SetActive(true);
 		} else {
 			// The popup comes with the first clear of level 4 that unlocks Arcade (Level4Stars of 1 or
@@ -48,7 +48,7 @@ public class EndingStageMenuHandler : MonoBehaviour {
 				gO.transform.SetParent(gameObject.transform.parent, false);
 				gO.GetComponent<PopupHandler>().InitializeTextTyper("Congratulation!! You have unlocked Arcade Mode.");
 			}
-			gO_tmpbtn = Instantiate (buttonPassed);
+			gO_button = Instantiate (buttonPassed);
 			starsInfoPassed.SetActive(true);
 			starsInfoPassed.GetComponent<Image>().sprite = starsInfoPassedSprite[stars-1];
 			ShareToSocialMediaHandler sTSMH = GameObject.Find("GooglePlayHandler").GetComponent<ShareToSocialMediaHandler>();
@@ -84,12 +84,12 @@ public class EndingStageMenuHandler : MonoBehaviour {
 
 		}
 		
-		gO_tmpbtn.transform.SetParent (transform, false);
-		gO_tmpbtn.transform.SetSiblingIndex (5);
+		gO_button.transform.SetParent (transform, false);
+		gO_button.transform.SetSiblingIndex (5);
 		
-		gO_tmp= Instantiate (logoLevelTitle[stars]);
-		gO_tmp.transform.SetParent (transform, false);
-		gO_tmp.transform.SetSiblingIndex (4);
+		gO_logo= Instantiate (logoLevelTitle[stars]);
+		gO_logo.transform.SetParent (transform, false);
+		gO_logo.transform.SetSiblingIndex (4);
 		
 		// Keeps the best stored count; a score of 0 stores -1 only if nothing is saved yet.
 		if (stars-1 > PlayerPrefs.GetInt ("Level" + currentLevel.ToString () + "Stars")) {

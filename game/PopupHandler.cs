@@ -30,10 +30,10 @@ public class PopupHandler : MonoBehaviour
         Destroy(gameObject);
     }
 
-    public void InitializeTextTyper(string TextGombal)
+    public void InitializeTextTyper(string newParagraph)
     {
         textComp = goTextPopup.GetComponent<Text>();
-        paragraph = TextGombal;
+        paragraph = newParagraph;
 
         // Clearing first means a second call restarts from empty, though an earlier coroutine
         // still appends its letters too.

@@ -22,10 +22,10 @@ public class ShareScoreEndMenu : MonoBehaviour
         string TWEET_LANGUAGE = "?text=";
         string TWEET_HASHTAG = "Why don't you beat me? #Hirogana";
         // score is set in Start, so sharing before Start runs passes null.
-        string arah = "I got "+ score.ToString() + " on Hirogana";
+        string pesan = "I got "+ score.ToString() + " on Hirogana";
 
         // The whole message is URL-escaped so spaces, # and newlines survive in the query string.
-        Application.OpenURL(TWEET_BASE_URL + TWEET_LANGUAGE + WWW.EscapeURL(arah+"\n" + TWEET_HASHTAG + "\nGet the Game:\n"+ appStoreLink));
+        Application.OpenURL(TWEET_BASE_URL + TWEET_LANGUAGE + WWW.EscapeURL(pesan+"\n" + TWEET_HASHTAG + "\nGet the Game:\n"+ appStoreLink));
     }
     public void ButtonShareFacebookOnClicked()
     {

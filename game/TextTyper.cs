@@ -154,8 +154,8 @@ public class TextTyper : MonoBehaviour {
 
         // Parented to the grandparent so that it sits beside the dialogue panel instead of inside
         // it.
-        GameObject settingMenu1 = Instantiate(settingMenu);
-        settingMenu1.transform.SetParent(transform.parent.parent, false);
+        GameObject settingMenuClone = Instantiate(settingMenu);
+        settingMenuClone.transform.SetParent(transform.parent.parent, false);
     }
     // Update is called once per frame
     void Update () {

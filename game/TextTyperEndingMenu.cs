@@ -35,9 +35,9 @@ public class TextTyperEndingMenu : MonoBehaviour {
     /// <summary>
     /// textComp and mulut are set in Start, so this must be called after Start has run.
     /// </summary>
-    public void InitializeTextTyper(string[] TextGombal)
+    public void InitializeTextTyper(string[] newParagraph)
     {
-        paragraph = TextGombal;
+        paragraph = newParagraph;
         Debug.Log(paragraph);
 
         StartCoroutine(TypeText());

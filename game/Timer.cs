@@ -91,19 +91,19 @@ public class Timer : MonoBehaviour {
 					int currentLevel = PlayerPrefs.GetInt (StaticVar.CurrentLevel);
 					GameObject go = GameObject.Find ("BarPenuh");
 					Image img = go.GetComponent<Image> ();
-					float temp = img.fillAmount;
+					float fillAmount = img.fillAmount;
 
-					Debug.Log ("Bar : " + temp);
+					Debug.Log ("Bar : " + fillAmount);
 					// The fuller the bar, the fewer stars: above 0.7 gives 0, above 0.4 gives 1,
 					// above 0 gives 2, and an empty bar gives 3.
 					int star = 0;
-					if (temp > 0.7f) {
+					if (fillAmount > 0.7f) {
 						star = 0;
 						Debug.Log("masuk bintng 0");
-					} else if (temp > 0.4f && temp <= 0.7f) {
+					} else if (fillAmount > 0.4f && fillAmount <= 0.7f) {
 						star = 1;
 						Debug.Log("masuk bintang 1");
-					}else if (temp > 0f && temp <= 0.4f){
+					}else if (fillAmount > 0f && fillAmount <= 0.4f){
 						star = 2;
 						Debug.Log("masuk bintang 3");
 					}else{
