@@ -100,7 +100,7 @@ public class SetHealth : MonoBehaviour {
     {
         AGkiri.SetBool("Jawaban Salah", true);
         AGKanan.SetBool("Jawaban Salah", true);
-        yield return new WaitForSeconds(0.1f);
+        yield return new WaitForSeconds(timeSalah);
 
         AGkiri.SetBool("Jawaban Salah", false);
         AGKanan.SetBool("Jawaban Salah", false);
